@@ -1,4 +1,6 @@
+using System;
 using System.Management.Automation;
+using OpenQA.Selenium;
 
 namespace SePSX
 {
@@ -31,6 +33,23 @@ namespace SePSX
         /// </summary>
         public HasWebElementInputCmdletBase() : base()
         {
+        }
+
+        /// <summary>
+        /// Ends the command with a terminating error when InputObject, unwrapped from PSObject,
+        /// is neither an IWebDriver nor an IWebElement
+        /// </summary>
+        protected void checkInputWebDriverOrWebElement()
+        {
+            object input = InputObject is PSObject ? ((PSObject)InputObject).BaseObject : InputObject;
+            if ((input is IWebDriver) || (input is IWebElement))
+            {
+                return;
+            }
+            string msg = "The input object is neither a web driver nor a web element";
+            ErrorRecord errorRecord = new ErrorRecord(new Exception(msg), "WrongInputObject", ErrorCategory.InvalidArgument, InputObject);
+            errorRecord.ErrorDetails = new ErrorDetails(msg);
+            ThrowTerminatingError(errorRecord);
         }
     }
 }

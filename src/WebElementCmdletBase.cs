@@ -1,3 +1,4 @@
+using System;
 using System.Management.Automation;
 using OpenQA.Selenium;
 
@@ -33,5 +34,25 @@ namespace SePSX
 		public WebElementCmdletBase () : base ()
 		{
 		}
+
+        /// <summary>
+        /// Reports a missing web element in InputObject: a terminating error when isTerminating is
+        /// true, a non-terminating error otherwise
+        /// </summary>
+        protected void checkInputWebElement(bool isTerminating)
+        {
+            if (InputObject != null)
+            {
+                return;
+            }
+            string msg = "The input object is not a web element";
+            ErrorRecord errorRecord = new ErrorRecord(new Exception(msg), "WrongInputObject", ErrorCategory.InvalidArgument, null);
+            errorRecord.ErrorDetails = new ErrorDetails(msg);
+            if (isTerminating)
+            {
+                ThrowTerminatingError(errorRecord);
+            }
+            WriteError(errorRecord);
+        }
 	}
 }

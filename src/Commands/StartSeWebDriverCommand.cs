@@ -163,9 +163,8 @@ namespace SePSX.Commands
 		}
 
         /// <summary>
-        /// Builds "driver" followed by year, month, day, hour, minute and second, with no padding
-        /// or separators. Month 1 day 12 and month 11 day 2 both give "112", and two drivers
-        /// started within the same second get the same name.
+        /// Builds "driver" followed by year, month, day, hour, minute, second and millisecond,
+        /// each zero-padded and with no separators, so distinct start times give distinct names.
         /// </summary>
         private string generateDriverName()
         {
@@ -173,11 +172,12 @@ namespace SePSX.Commands
             DateTime dateTime = DateTime.Now;
             driverName = "driver";
             driverName += dateTime.Year.ToString();
-            driverName += dateTime.Month.ToString();
-            driverName += dateTime.Day.ToString();
-            driverName += dateTime.Hour.ToString();
-            driverName += dateTime.Minute.ToString();
-            driverName += dateTime.Second.ToString();
+            driverName += dateTime.Month.ToString("00");
+            driverName += dateTime.Day.ToString("00");
+            driverName += dateTime.Hour.ToString("00");
+            driverName += dateTime.Minute.ToString("00");
+            driverName += dateTime.Second.ToString("00");
+            driverName += dateTime.Millisecond.ToString("000");
             return driverName;
         }
     }
@@ -305,7 +305,7 @@ namespace SePSX.Commands
     /// <seealso cref=" Start-SeAndroid"/>
     ///<seealso cref="Stop-SeSafari"/>
     [Cmdlet(VerbsLifecycle.Start, "SeSafari")]
-    class StartSeSafariCommand : StartSeWebDriverCommand
+    public class StartSeSafariCommand : StartSeWebDriverCommand
     {
         /// <summary>
         /// The constructor that sets the type of the driver
@@ -338,7 +338,7 @@ namespace SePSX.Commands
     /// <seealso cref=" Start-SeSafari"/>
     ///<seealso cref="Stop-SeAndroid"/>
     [Cmdlet(VerbsLifecycle.Start, "SeAndroid")]
-    class StartSeAndroidCommand : StartSeWebDriverCommand
+    public class StartSeAndroidCommand : StartSeWebDriverCommand
     {
         /// <summary>
         /// The constructor that sets the type of the driver
