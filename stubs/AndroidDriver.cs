@@ -15,9 +15,11 @@ namespace OpenQA.Selenium.Android
         /// <summary>
         /// Starts a session on the device's WebDriver server
         /// </summary>
+#pragma warning disable CS0618 // Selenium 3.141 marks DesiredCapabilities obsolete; a browser name of "android" has no Options class
         public AndroidDriver()
             : base(new Uri("http://localhost:8080/wd/hub"), new DesiredCapabilities("android", string.Empty, new Platform(PlatformType.Android)))
         {
         }
+#pragma warning restore CS0618
     }
 }
