@@ -38,13 +38,18 @@ namespace SePSX.Tests
         }
 
         /// <summary>
-        /// Runs a script in the runspace; a terminating error throws
+        /// Runs a script in the runspace; an error that it does not catch throws
         /// </summary>
         public Collection<PSObject> Run(string script)
         {
             using (PowerShell powerShell = PowerShell.Create(runspace))
             {
-                return powerShell.AddScript(script).Invoke();
+                Collection<PSObject> results = powerShell.AddScript(script).Invoke();
+                if (powerShell.Streams.Error.Count > 0)
+                {
+                    throw powerShell.Streams.Error[0].Exception;
+                }
+                return results;
             }
         }
 
