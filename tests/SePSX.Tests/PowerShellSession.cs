@@ -15,6 +15,7 @@ namespace SePSX.Tests
     {
         private readonly Runspace runspace;
         private readonly Process androidServer;
+        private readonly string page;
 
         public string PageUrl { get; }
 
@@ -24,7 +25,7 @@ namespace SePSX.Tests
             Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             androidServer = Process.Start(Path.Combine(stubs, "android-webdriver"));
 
-            string page = Path.Combine(Path.GetTempPath(), "sepsx-test-" + Guid.NewGuid().ToString("N") + ".html");
+            page = Path.Combine(Path.GetTempPath(), "sepsx-test-" + Guid.NewGuid().ToString("N") + ".html");
             File.WriteAllText(page,
                 "<html><body><input id='t1' name='n1' class='c1' value='hello'>" +
                 "<a href='#' onclick=\"document.getElementById('t1').value='clicked'\">the link text</a>" +
@@ -58,6 +59,7 @@ namespace SePSX.Tests
             Run("Stop-SeWebDriver -Name shared");
             runspace.Dispose();
             androidServer.Kill(true);
+            File.Delete(page);
         }
     }
 }
