@@ -14,7 +14,7 @@ namespace SePSX
         public static Dictionary<string, IWebDriver> Drivers { get; } = new Dictionary<string, IWebDriver>();
 
         /// <summary>
-        /// The driver started last, cleared when a driver is stopped by its name
+        /// The driver started last, cleared when it is stopped by its name
         /// </summary>
         public static IWebDriver CurrentWebDriver { get; set; }
     }

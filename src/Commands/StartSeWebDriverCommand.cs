@@ -128,11 +128,11 @@ namespace SePSX.Commands
 					    webDriver = new AndroidDriver();
 					    break;
 				    }
-				    default: break;
+				    default: throw new ArgumentException("There is no driver of this name");
 			    }
 
 			    // Drivers is keyed by name. If Add throws for a name already present, the catch
-			    // below reports it as WebDriverFailed.
+			    // below quits the driver and reports it as WebDriverFailed.
 			    if ((Name != null) && (Name != string.Empty) && (Name.Length>0))
                 {
 				    CurrentData.Drivers.Add(Name, webDriver);
@@ -153,6 +153,11 @@ namespace SePSX.Commands
             {
                 // Any failure, including a browser that fails to launch, ends the command with a
                 // terminating error naming the requested driver and carrying the inner message.
+                // A driver launched but left out of the table is quit first.
+                if ((webDriver != null) && !CurrentData.Drivers.ContainsValue(webDriver))
+                {
+                    webDriver.Quit();
+                }
                 string errorMessage = "Failed to create the WebDriver: " + DriverName + "\r\n" + ex.Message;
                 ErrorRecord errorRecord = new ErrorRecord(
                     new Exception(errorMessage),

@@ -86,8 +86,11 @@ namespace SePSX.Commands
                     IWebDriver driverToBeStopped = CurrentData.Drivers[Name];
                     CurrentData.Drivers.Remove(Name);
                     driverToBeStopped.Quit();
-                    // Clears the current driver whichever named driver was stopped.
-                    CurrentData.CurrentWebDriver = null;
+                    // Clears the current driver only when it is the one stopped.
+                    if (CurrentData.CurrentWebDriver == driverToBeStopped)
+                    {
+                        CurrentData.CurrentWebDriver = null;
+                    }
                     // The outcome is reported as a boolean rather than an error: true here, and
                     // false for any failure in lookup, removal or Quit.
                     WriteObject(true);

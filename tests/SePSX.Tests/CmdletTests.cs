@@ -33,8 +33,10 @@ namespace SePSX.Tests
         public void StartKeepsTheDriverUnderItsNameAndStopByNameDropsIt()
         {
             Assert.Equal("True", runOne("$d = Start-SeChrome -Name byName; [SePSX.CurrentData]::Drivers['byName'] -eq $d -and [SePSX.CurrentData]::CurrentWebDriver -eq $d"));
-            Assert.Equal("True", runOne("Stop-SeChrome -Name byName"));
+            Assert.Equal("True", runOne("$later = Start-SeChrome -Name later; Stop-SeChrome -Name byName"));
             Assert.Equal("False", runOne("[SePSX.CurrentData]::Drivers.ContainsKey('byName')"));
+            Assert.Equal("True", runOne("[SePSX.CurrentData]::CurrentWebDriver -eq $later"));
+            Assert.Equal("True", runOne("(Stop-SeChrome -Name later) -and $null -eq [SePSX.CurrentData]::CurrentWebDriver"));
         }
 
         [Fact]
@@ -63,9 +65,12 @@ namespace SePSX.Tests
         }
 
         [Fact]
-        public void StartWithoutDriverNameFails()
+        public void StartWithoutOrWithAnUnknownDriverNameFails()
         {
             Assert.Equal("You must choose the driver", runOne("try { Start-SeWebDriver } catch { $_.Exception.Message }"));
+            Assert.StartsWith("Failed to create the WebDriver: Opera",
+                runOne("try { Start-SeWebDriver -DriverName Opera -Name opera; 'went on' } catch { $_.Exception.Message }"));
+            Assert.Equal("False", runOne("[SePSX.CurrentData]::Drivers.ContainsKey('opera')"));
         }
 
         [Fact]
