@@ -33,7 +33,7 @@ namespace SePSX.Commands
     public class StopSeWebDriverCommand : DriverCmdletBase
     {
         private string driverName;
-        private string driverWindowName;
+        private string driverInstanceName;
         private IWebDriver driverObject = null;
 
         [Parameter(Mandatory = false)]
@@ -45,8 +45,8 @@ namespace SePSX.Commands
         [Parameter(Mandatory = false, ParameterSetName = "ByName")]
         public string Name
 		{
-            get { return driverWindowName; }
-            set { driverWindowName = value; }
+            get { return driverInstanceName; }
+            set { driverInstanceName = value; }
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace SePSX.Commands
             // piped drivers instead.
             if ((Name != null)&&(Name != string.Empty)&&(Name.Length>0))
             {
-                // If the driver is using the window name, then role out the ByName scenario
+                // If the driver is given by its name, then roll out the ByName scenario
                 try
                 {
                     // The lookup comes first so an unknown name fails before anything changes.
@@ -104,7 +104,7 @@ namespace SePSX.Commands
 		}
 
         /// <summary>
-        /// The cmdlet executes only if the driver is the object IWebDirver being passed to the cmdlet as input. 
+        /// The cmdlet executes only if the driver is the object IWebDriver being passed to the cmdlet as input. 
         /// When executed the cmdlet first deletes the driver from the global system table and then executes the 
         /// Quit() function of the driver selected.
         /// </summary>
@@ -112,9 +112,9 @@ namespace SePSX.Commands
         {
             // Runs once per piped object. InputObject belongs only to the ByInput parameter set,
             // so in the ByName set this block is skipped.
-            if ((InputObject != null)&&(InputObject != null))
+            if (InputObject != null)
             {
-                // If the driver is used via the pipeline, then role out the ByObject scenario
+                // If the driver is used via the pipeline, then roll out the ByObject scenario
                 try
                 {
                     // Entries are matched by reference to the piped driver. A driver that is not
