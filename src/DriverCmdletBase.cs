@@ -17,13 +17,13 @@ namespace SePSX
         /// Short alias accepted alongside the full name. StartSeWebDriverCommand compares these
         /// constants with the upper-cased DriverName, so every value here must stay upper case.
         /// </summary>
-        protected const string driverNameFirefox2 = "FF";
+        protected const string driverNameFirefoxShort = "FF";
 
         /// <summary>
         /// String to determine that the driver is a Chrome driver
         /// </summary>
         protected const string driverNameChrome = "CHROME";
-        protected const string driverNameChrome2 = "CH";
+        protected const string driverNameChromeShort = "CH";
 
         /// <summary>
         /// String to determine that the driver is an IE driver
@@ -34,12 +34,12 @@ namespace SePSX
         /// String to determine that the driver is a Safari driver
         /// </summary>
         protected const string driverNameSafari = "SAFARI";
-        protected const string driverNameSafari2 = "SF";
+        protected const string driverNameSafariShort = "SF";
 
         /// <summary>
         /// String to determine that the driver is an Android driver
         /// </summary>
         protected const string driverNameAndroid = "ANDROID";
-        protected const string driverNameAndroid2 = "AN";
+        protected const string driverNameAndroidShort = "AN";
 	}
 }

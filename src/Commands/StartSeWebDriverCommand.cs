@@ -20,7 +20,7 @@ namespace SePSX.Commands
     /// </example>
     /// <example>
     /// <para>Description</para>
-    /// <code>Launches a driver to be controlled by Selenium Wired. The currently supported drivers are 
+    /// <code>Launches a driver to be controlled by Selenium WebDriver. The currently supported drivers are 
     /// Firefox, Chrome, Safari, Internet Explorer and Android. Use this cmdlet after you create a driver 
     /// by using any of the following commands: Start-SeFirefox, Start-SeChrome, Start-SeInternetExplorer, 
     /// Start-SeSafari or Start-SeAndroid.</code>
@@ -99,13 +99,13 @@ namespace SePSX.Commands
 			    switch (DriverName.ToUpper())
 			    {
 				    case driverNameFirefox:
-				    case driverNameFirefox2:
+				    case driverNameFirefoxShort:
 				    {
 					    webDriver = new FirefoxDriver();
 					    break;
 				    }
 				    case driverNameChrome:
-				    case driverNameChrome2:
+				    case driverNameChromeShort:
 				    {
 					    webDriver = new ChromeDriver();
 					    break;
@@ -117,13 +117,13 @@ namespace SePSX.Commands
 					    break;
 				    }
 				    case driverNameSafari:  
-				    case driverNameSafari2:
+				    case driverNameSafariShort:
 				    {
 					    webDriver = new SafariDriver();
 					    break;
 				    }
 				    case driverNameAndroid:
-				    case driverNameAndroid2:
+				    case driverNameAndroidShort:
 				    {
 					    webDriver = new AndroidDriver();
 					    break;
@@ -139,8 +139,7 @@ namespace SePSX.Commands
                 }
                 else
                 {
-                    string driverName = generateDriverName();
-				    CurrentData.Drivers.Add(driverName, webDriver);
+				    CurrentData.Drivers.Add(generateDriverName(), webDriver);
                 }
 			    // The driver becomes the current one only after it has been registered.
 			    CurrentData.CurrentWebDriver = webDriver;
@@ -197,7 +196,7 @@ namespace SePSX.Commands
     /// </example>
     /// <example>
     /// <para>Description</para>
-    /// <code>Launches Firefox driver to be controlled by Selenium Wired</code>
+    /// <code>Launches Firefox driver to be controlled by Selenium WebDriver</code>
     /// </example>
     /// </para>
     /// <para type="link">Start-SeFirefox (online version)</para>
@@ -232,7 +231,7 @@ namespace SePSX.Commands
     /// </example>
     /// <example>
     /// <para>Description</para>
-    /// <code>Launches Chrome driver to be controlled by Selenium Wired</code>
+    /// <code>Launches Chrome driver to be controlled by Selenium WebDriver</code>
     /// </example>
     /// </para>
     /// <para type="link">Start-SeChrome (online version)</para>
@@ -265,7 +264,7 @@ namespace SePSX.Commands
     /// </example>
     /// <example>
     /// <para>Description</para>
-    /// <code>Launches Internet Explorer driver to be controlled by Selenium Wired</code>
+    /// <code>Launches Internet Explorer driver to be controlled by Selenium WebDriver</code>
     /// </example>
     /// </para>
     /// <para type="link">Start-SeInternetExplorer (online version)</para>
@@ -298,7 +297,7 @@ namespace SePSX.Commands
     /// </example>
     /// <example>
     /// <para>Description</para>
-    /// <code>Launches Safari driver to be controlled by Selenium Wired</code>
+    /// <code>Launches Safari driver to be controlled by Selenium WebDriver</code>
     /// </example>
     /// </para>
     /// <para type="link">Start-SeSafari (online version)</para>
@@ -331,7 +330,7 @@ namespace SePSX.Commands
     /// </example>
     /// <example>
     /// <para>Description</para>
-    /// <code>Launches Android driver to be controlled by Selenium Wired</code>
+    /// <code>Launches Android driver to be controlled by Selenium WebDriver</code>
     /// </example>
     /// </para>
     /// <para type="link">Start-SeAndroid (online version)</para>
