@@ -7,7 +7,7 @@ namespace SePSX
 {
     /// <summary>
     /// <para type="synopsis">Base class of the Get- cmdlet parameters</para>
-    /// <para type="description">Used by Get- cmdlets to x=have harmonized and inherited cmdlet parameters</para>
+    /// <para type="description">Used by Get- cmdlets to have harmonized and inherited cmdlet parameters</para>
     /// </summary>
     /// <para type="link">Get-SeWebElement (online version)</para>
     public class GetCmdletBase : HasWebElementInputCmdletBase
@@ -133,7 +133,7 @@ namespace SePSX
                 // The input is expected to be wrapped in a PSObject. If it is not, the cast
                 // throws, the empty catch swallows the exception and the reference stays null. A
                 // wrapped object that is not a driver also gives null through "as".
-                driverObject = (((PSObject)element).BaseObject as IWebDriver);
+                driverObject = ((PSObject)element).BaseObject as IWebDriver;
             }
             catch
             {
@@ -144,7 +144,7 @@ namespace SePSX
             {
                 // Same unwrapping for an element. At most one of the two references is expected to
                 // be non-null.
-                webElementObject = (((PSObject)element).BaseObject as IWebElement);
+                webElementObject = ((PSObject)element).BaseObject as IWebElement;
             }
             catch
             {

@@ -115,7 +115,7 @@ namespace SePSX.Commands
             {
                 // Any failure, including a locator with no match, stops the whole pipeline with a
                 // terminating error. Clear and Click instead write non-terminating errors.
-                ErrorRecord errorRecord = new ErrorRecord(new Exception("Could not find an element by its " + errorDescription), string.Empty, ErrorCategory.InvalidArgument, null); ;
+                ErrorRecord errorRecord = new ErrorRecord(new Exception("Could not find an element by its " + errorDescription), string.Empty, ErrorCategory.InvalidArgument, null);
                 errorRecord.ErrorDetails = new ErrorDetails("Could not find an element by its " + errorDescription);
                 ThrowTerminatingError(errorRecord);
             }
